@@ -106,6 +106,12 @@ using UnityEngine;
         _menu.getMenu(menuID.menuUpgrades).SendMessage("setShop", parts[currentPart]);
     }
 
+    //*** Hides the garage parts: closes the parts list, which menuOptionsIcon and menuSupportIcon leave open
+    public void hideParts()
+    {
+        _menu.menuCommand(menuID.menuPartsList, menuAction.deactivate);
+    }
+
     public void checkJoystickInput()
     {
         // Raw axis must read exactly 1 or -1, so partial stick tilt does nothing; isDown makes one

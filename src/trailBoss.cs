@@ -793,7 +793,7 @@ public class trailBoss : MonoBehaviour {
 
 	public void setQualityPrefs(quality_settings type, bool active){
 		switch(type){
-		case quality_settings.disableFeatures:
+		case quality_settings.features:
 			playerData.disableFeatures = active;
 			if(GameObject.Find("Vehicle"))
 				GameObject.Find("Vehicle").GetComponent<Vehicle>().hideSuspension(active);
@@ -805,7 +805,7 @@ public class trailBoss : MonoBehaviour {
 		// Setting types without a case here return true.
 		bool val = true;
 		switch(type){
-		case quality_settings.disableFeatures:
+		case quality_settings.features:
 			val = playerData.disableFeatures;
 			break;
 		}

@@ -1,20 +1,20 @@
 using UnityEngine;
 
-public class vehicle_specs {
+public partial class vehicle_specs {
 	/* PUBLIC VARIABLES USED BY FUNCTIONS IN VEHICLE SCRIPT AND DOWNWARD */
-	public float EngineTorque;					// amount of power to be supplied to motors
+	public float EngineTorque = 350f;					// amount of power to be supplied to motors
 	/// <summary>
 	/// setTorque raises this with throttle and lowers it when off throttle, inside MinEngineRPM and
 	/// MaxEngineRPM.
 	/// </summary>
 	public float EngineRPM;						// proportional to the speedometer RPM rating
-	public float MaxEngineRPM;					// maximum RPM vehicle can achieve
-	public float MinEngineRPM;					// the lowest value vehicle can go
+	public float MaxEngineRPM = 8000f;					// maximum RPM vehicle can achieve
+	public float MinEngineRPM = 5000f;					// the lowest value vehicle can go
 	/// <summary>
 	/// Steering input is multiplied by this, so input in -1..1 gives an angle within plus or minus
 	/// this value.
 	/// </summary>
-	public float MaxSteerAngle;					// maximum turning radius
+	public float MaxSteerAngle = 45f;					// maximum turning radius
 }
 
 [System.Serializable]
