@@ -105,15 +105,17 @@ public static class Host
 
 	private static void Show(string name)
 	{
-		foreach (GameObject go in Engine.objects)
+		if (name == null)
 		{
-			if (name == null ? go.transform.parent == null && go.activeInHierarchy : go.name == name)
-			{
-				ShowTree(go, 0);
-				if (name != null) return;
-			}
+			foreach (GameObject go in Engine.objects)
+				if (go.transform.parent == null && go.activeInHierarchy) ShowTree(go, 0);
+			return;
 		}
-		if (name != null) Print("No object " + name);
+		GameObject found = GameObject.Find(name);
+		foreach (GameObject go in Engine.objects)
+			if (found == null && go.name == name) found = go;
+		if (found != null) ShowTree(found, 0);
+		else Print("No object " + name);
 	}
 
 	private static void ShowTree(GameObject go, int depth)

@@ -552,6 +552,11 @@ public class Vehicle : MonoBehaviour {
 			shocks[i].shockShaft.SetActive(!disableSuspension);
 		}
 		
+		// disable coil springs
+		for (int i = 0; i < coilSprings.Length; i++) {
+			coilSprings[i].coilSpring.SetActive(!disableSuspension);
+		}
+		
 		// disable axleshafts
 		for (int i = 0; i < axleShafts.Length; i++) {
 			axleShafts[i].axleshaft01_mount.gameObject.SetActive(!disableSuspension);

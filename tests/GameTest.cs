@@ -34,6 +34,13 @@ public abstract class GameTest : IDisposable
 	protected static string Text(string path) { return Menu(path).GetComponent<TextMesh>().text; }
 	protected static bool Shown(string path) { return Menu(path).activeInHierarchy; }
 	protected static trailBoss Boss { get { return GameObject.Find("trailBoss").GetComponent<trailBoss>(); } }
+	protected static Transform Vehicle { get { return GameObject.Find("Vehicle").transform; } }
+	protected static bool HasAccessory(string name)
+	{
+		foreach (Transform part in Vehicle.Find("Body")) if (part.name == "Vehicles/" + name + "(Clone)") return true;
+		return false;
+	}
+	protected static WheelCollider Wheel(string corner) { return Vehicle.Find("WheelCollider" + corner).GetComponent<WheelCollider>(); }
 	protected static AudioSource Audio(string name) { return GameObject.Find("SFX").transform.Find(name).GetComponent<AudioSource>(); }
 
 	public void Dispose()
