@@ -12,8 +12,8 @@ public class Axle : MonoBehaviour {
 	}
 	
 	void initializeAxle(){
-		_leftKnuckle.position = new Vector3(-axleWidth/2 - hubOffset, this.transform.position.y, this.transform.position.z);
-		_rightKnuckle.position = new Vector3(axleWidth/2 + hubOffset, this.transform.position.y, this.transform.position.z);
+		_leftKnuckle.position = new Vector3(this.transform.position.x - axleWidth/2 - hubOffset, this.transform.position.y, this.transform.position.z);
+		_rightKnuckle.position = new Vector3(this.transform.position.x + axleWidth/2 + hubOffset, this.transform.position.y, this.transform.position.z);
 		_axleTube.localScale = new Vector3(axleWidth + (hubOffset * 2), 1f, 1f);
 	}
 }

@@ -25,6 +25,13 @@ public abstract class GameTest : IDisposable
 		Host.Frames(frames);
 	}
 
+	// Straight into the first route of "Crawl Maller", past the fade and the launch countdown.
+	protected static void StartTrail(string controls = "tilt", int frames = 260)
+	{
+		PlayerPrefs.SetString("playerData", "<playerData currentVehicle=\"Coyote\" credits=\"0\" trashCollected=\"0\" totalRecoveries=\"0\" volume=\"1\" controls=\"" + controls + "\" />");
+		Start("CrawlMaller", frames);
+	}
+
 	protected static void Run(params string[] commands)
 	{
 		foreach (string command in commands) Host.Run(command);
