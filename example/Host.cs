@@ -123,9 +123,7 @@ public static class Host
 		StringBuilder line = new StringBuilder(new string(' ', depth * 2) + go.name);
 		if (!go.activeInHierarchy) line.Append(" (inactive)");
 		Transform t = go.transform;
-		line.Append(" pos=" + t.position);
-		if (t.localEulerAngles.ToString() != Vector3.zero.ToString()) line.Append(" rot=" + t.localEulerAngles);
-		if (t.localScale.ToString() != Vector3.one.ToString()) line.Append(" scale=" + t.localScale);
+		line.Append(" pos=" + t.position + " rot=" + t.localEulerAngles + " scale=" + t.localScale);
 		TextMesh text = go.GetComponent<TextMesh>();
 		if (text != null) line.Append(" text=\"" + text.text + "\"");
 		Renderer renderer = go.GetComponent<Renderer>();

@@ -126,4 +126,39 @@ public class TrailRuleTests : GameTest
 		Assert.True(Boss.getAchievements()[3].achievementUnlocked);
 		Assert.Equal("", Text("menuTrophy/title"));
 	}
+
+	[Fact]
+	public void VehicleCallsSetDriveLineLockWheelsAndSuspension()
+	{
+		StartTrail("standard");
+		Vehicle truck = Vehicle.GetComponent<Vehicle>();
+		Assert.Equal(350f, truck.getComponent("EngineTorque"));
+		Assert.Equal(45f, truck.getComponent("MaxSteerAngle"));
+		truck.setDriveMode(0);
+		truck.applyLineLock(true, 3);
+		Run("touch gas", "wait 2");
+		Assert.Equal(0f, Wheel("FL").motorTorque);
+		Assert.Equal(350f, Wheel("RL").motorTorque);
+		Assert.Equal(0f, Wheel("RR").motorTorque);
+		Assert.Equal(500f, Wheel("RR").brakeTorque);
+		truck.changeWheels(1.3f);
+		truck.changeSuspension(0.25f);
+		Assert.Equal(1.3f, Wheel("RR").radius);
+		Assert.Equal(1.3f, Vehicle.Find("WheelLocationFL/KnuckleFL/WheelFL").localScale.z);
+		Assert.Equal(0.25f, Wheel("FL").suspensionDistance);
+	}
+
+	[Fact]
+	public void RecoveryWithoutAGpsUsesDefaultStartElseTheGround()
+	{
+		Start();
+		Vehicle.position = new Vector3(3, -11, 3);
+		Run("wait 1");
+		Assert.Equal(new Vector3(0, 10, 0), Vehicle.position);
+		new GameObject("defaultStart").transform.position = new Vector3(5, 2, 5);
+		Vehicle.position = new Vector3(3, -11, 3);
+		Run("wait 1");
+		Assert.Equal(new Vector3(5, 12, 5), Vehicle.position);
+		Assert.Equal(2, Boss.countRecoveries());
+	}
 }
