@@ -16,7 +16,7 @@ public static class Host
 		Engine.Reset();
 		Resources.provider = Prefabs.Load;
 		Scenes.Register();
-		Engine.LoadFirst(firstScene, Scenes.BuildKeptObjects);
+		Engine.Load(firstScene, Scenes.BuildKeptObjects);
 	}
 
 	// Runs one command; false once the game has ended.

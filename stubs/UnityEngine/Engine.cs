@@ -64,15 +64,11 @@ namespace UnityEngine
 			finally { buildingAsset--; }
 		}
 
-		// Loads a scene now, with the objects that prelude builds, as the first scene of a run.
-		public static void LoadFirst(string name, Action prelude)
-		{
-			LoadNow(name, prelude);
-		}
-
 		internal static void RequestLevel(string name) { pendingLevel = name; }
 
-		private static void LoadNow(string name, Action prelude)
+		// Loads a scene now: destroys the roots not kept, builds the scene with the objects that
+		// prelude builds (the first scene's kept objects) and wakes them.
+		public static void Load(string name, Action prelude)
 		{
 			foreach (GameObject go in sceneObjects.ToArray())
 				if (go.transform.parent == null && !go.kept) Destroy(go);
@@ -108,7 +104,7 @@ namespace UnityEngine
 			{
 				string level = pendingLevel;
 				pendingLevel = null;
-				LoadNow(level, null);
+				Load(level, null);
 			}
 		}
 
