@@ -7,6 +7,9 @@ using UnityEngine;
 public class trailSystem : MonoBehaviour {
 	private trailBoss _trailBoss;
 	private menuController _menu;
+	private menuID[] _menuIDs = { menuID.menuTrailPass0, menuID.menuTrailPass1, menuID.menuLevelSelect };
+	private int currentMenu;
+	private bool isDown;
 
 	void Awake(){
 		_trailBoss = GameObject.Find("trailBoss").GetComponent<trailBoss>();
@@ -22,6 +25,10 @@ public class trailSystem : MonoBehaviour {
 		resetFocus();
 	}
 
+	void Update(){
+		checkJoystickInput();
+	}
+
 	public void prevSystem(){
 		_trailBoss.prevSystem();
 		setTrailInfo();
@@ -33,7 +40,27 @@ public class trailSystem : MonoBehaviour {
 	}
 
 	public void resetFocus(){
+		currentMenu = 0;
 		_menu.setFocus(menuID.menuTrailPass0);
+	}
+
+	//*** Vertical moves the focus one step a push through both trail pass pages and the level select
+	public void checkJoystickInput(){
+		if(Input.GetAxisRaw("Vertical") == 1 && !isDown && GameObject.Find("menuLevelSelect")){
+			isDown = true;
+			do{
+				currentMenu = (currentMenu + 1) % _menuIDs.Length;
+			}while(!GameObject.Find(_menuIDs[currentMenu].ToString()));
+			_menu.setFocus(_menuIDs[currentMenu]);
+		}else if(Input.GetAxisRaw("Vertical") == -1 && !isDown && GameObject.Find("menuLevelSelect")){
+			isDown = true;
+			do{
+				currentMenu = (currentMenu + _menuIDs.Length - 1) % _menuIDs.Length;
+			}while(!GameObject.Find(_menuIDs[currentMenu].ToString()));
+			_menu.setFocus(_menuIDs[currentMenu]);
+		}else if(Input.GetAxisRaw("Vertical") == 0 && isDown){
+			isDown = false;
+		}
 	}
 
 	//*** Fills the level select and both trail pass pages with the current trail group

@@ -32,6 +32,34 @@ public class TrailJobTests : GameTest
 	}
 
 	[Fact]
+	public void BothTrailPassPagesHoldEightRoutesOfTheGroupAndTheLastStartsItsRun()
+	{
+		Start("trailSystem");
+		Run("click menuLevelSelect btnRight");
+		trail_route[] routes = Boss.getTrailSystemInfo().trailRoutes;
+		for (int i = 0; i < 8; i++) Assert.Equal(routes[i].trailName, Text("menuTrailPass" + i / 4 + "/TrailPass" + i + "/trailID"));
+		Run("click menuLevelSelect btnLeft", "click menuTrailPass1 TrailPass7", "click menuPauseConfirm btnTimeTrial", "wait 320", "touch gas", "wait 5");
+		Assert.Equal(7, Boss.getTrailIndex());
+		Assert.True(Wheel("RR").motorTorque > 0);
+	}
+
+	[Fact]
+	public void GamepadMovesFocusRoundTheTrailSelectOneStepAPush()
+	{
+		Start("trailSystem", 0);
+		Run("gamepad on", "wait 110", "axis Vertical 1", "wait 5", "axis Vertical 0");
+		Assert.True(Menu("menuTrailPass1").GetComponent<menuTray>().hasFocus);
+		Run("axis Horizontal 1", "axis Horizontal 0", "axis Vertical 1", "axis Vertical 0", "axis Vertical 1", "axis Vertical 0");
+		Assert.True(Menu("menuTrailPass0").GetComponent<menuTray>().hasFocus);
+		Run("axis Vertical -1", "axis Vertical 0");
+		Assert.True(Menu("menuLevelSelect").GetComponent<menuTray>().hasFocus);
+		Run("axis Vertical -1", "axis Vertical 0", "button Fire3");
+		Assert.Equal(5, Boss.getTrailIndex());
+		Run("click menuPauseConfirm btnTrails", "axis Vertical -1", "axis Vertical 0", "button Fire3", "wait 110");
+		Assert.Equal("garage", Application.loadedLevelName);
+	}
+
+	[Fact]
 	public void ChoosingATrailChecksItsRequirementsThenLoadsIt()
 	{
 		Start("trailSystem");
