@@ -214,6 +214,7 @@ public class trailBoss : MonoBehaviour {
 		// The array is sized from the number of achievement elements and then filled in document
 		// order.
 		achievements = new achievement_list[list.Count];
+		playerAchievements.Clear();
 
 		int i=0;
 		foreach(XmlNode node in xmlDoc.SelectNodes("//achievement")){

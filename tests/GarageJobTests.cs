@@ -123,6 +123,8 @@ public class GarageJobTests : GameTest
 		Start();
 		Boss.updateCredits(500);
 		Boss.savePlayerData();
+		Boss.checkAchievement("trash", 1f);
+		Boss.saveAchievements();
 		Run("click menuGarage btnOptions", "click menuOptions btnReset");
 		Assert.True(Shown("menuResetConfirm"));
 		Run("click menuResetConfirm btnNo");
@@ -132,6 +134,9 @@ public class GarageJobTests : GameTest
 		Assert.Equal(0, Boss.getCredits());
 		Assert.Equal("0", Text("menuCash/text"));
 		Assert.Equal(2, log.ToString().Split("Loaded scene: garage").Length - 1);
+		Boss.saveAchievements();
+		Start();
+		Assert.False(Boss.getAchievements()[0].achievementUnlocked);
 	}
 
 	[Fact]

@@ -408,8 +408,11 @@ namespace UnityEngine
 	// String keys kept across program starts in the file at path.
 	public static class PlayerPrefs
 	{
-		public static string path = Environment.GetEnvironmentVariable("PLAYERPREFS_FILE") ?? "playerprefs.xml";
+		private static string file = Environment.GetEnvironmentVariable("PLAYERPREFS_FILE") ?? "playerprefs.xml";
 		private static Dictionary<string, string> values;
+
+		// Another file starts afresh from what that file holds.
+		public static string path { get { return file; } set { file = value; values = null; } }
 
 		internal static void Reset() { values = null; }
 
