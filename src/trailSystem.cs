@@ -46,19 +46,14 @@ public class trailSystem : MonoBehaviour {
 
 	//*** Vertical moves the focus one step a push through both trail pass pages and the level select
 	public void checkJoystickInput(){
-		if(Input.GetAxisRaw("Vertical") == 1 && !isDown && GameObject.Find("menuLevelSelect")){
+		float vertical = Input.GetAxisRaw("Vertical");
+		if((vertical == 1 || vertical == -1) && !isDown && GameObject.Find("menuLevelSelect")){
 			isDown = true;
 			do{
-				currentMenu = (currentMenu + 1) % _menuIDs.Length;
+				currentMenu = (currentMenu + _menuIDs.Length + (int)vertical) % _menuIDs.Length;
 			}while(!GameObject.Find(_menuIDs[currentMenu].ToString()));
 			_menu.setFocus(_menuIDs[currentMenu]);
-		}else if(Input.GetAxisRaw("Vertical") == -1 && !isDown && GameObject.Find("menuLevelSelect")){
-			isDown = true;
-			do{
-				currentMenu = (currentMenu + _menuIDs.Length - 1) % _menuIDs.Length;
-			}while(!GameObject.Find(_menuIDs[currentMenu].ToString()));
-			_menu.setFocus(_menuIDs[currentMenu]);
-		}else if(Input.GetAxisRaw("Vertical") == 0 && isDown){
+		}else if(vertical == 0 && isDown){
 			isDown = false;
 		}
 	}
