@@ -134,9 +134,9 @@ public class Vehicle : MonoBehaviour {
 
 				wheelAssembly[i].wheel_collider.brakeTorque = brakeTorque;		// i might keep it here for demo purposes (not actual driving force)
 
-				// Every mode that setDriveMode can set above 0 passes this test, so all wheels get
-				// motor torque unless the mode is 0 and the wheel is not alwaysDriven.
-				if ((wheelAssembly[i].alwaysDriven) || (driveMode > 0)) {					// if vehicle is AWD then this will always resolve to true!
+				// Only the 4WD modes (2 and up) drive the wheels that are not alwaysDriven; RWD (1)
+				// and Release (0) leave them to roll.
+				if ((wheelAssembly[i].alwaysDriven) || (driveMode > 1)) {					// if vehicle is AWD then this will always resolve to true!
 					wheelAssembly[i].wheel_collider.motorTorque = currentTorque;	// setup the torque to drive the wheel
 				}
 

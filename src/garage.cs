@@ -55,6 +55,7 @@ using UnityEngine;
             Destroy(_vehicle);
             Debug.Log("Switch Vehicle: " + "Vehicles/" + _trailBoss.getCurrentVehicle());
             _vehicle = Instantiate(Resources.Load("Vehicles/" + _trailBoss.getCurrentVehicle() + "/" + _trailBoss.getCurrentVehicle()) as GameObject, new Vector3(0,5,0),Quaternion.identity) as GameObject;
+            _vehicle.transform.GetComponent<Vehicle>().applyBrakes(true);
         }
 
         public void nextPart()

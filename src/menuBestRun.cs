@@ -23,8 +23,8 @@ public class menuBestRun : menuTray {
 		_trailIDHighlight.text = trailInfo.trailName;
 
 		for(int i = 0; i < _stars.Length; i++){
-			// Star i lights when playerStars >= i, so zero stars still lights star 0; 2 stars
-			// lights indices 0 to 2.
+			// playerStars is the index of the best target reached (-1 none, 0 bronze), so star i
+			// lights when playerStars >= i: bronze lights one star, -1 lights none.
 			if(trailInfo.playerStars >= i){
 				_stars[i].SetActiveRecursively(true);
 			}

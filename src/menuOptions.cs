@@ -98,6 +98,7 @@ public class menuOptions : menuTray {
 	public void setOptions(){
 		volume = _trailBoss.getVolumePrefs();
 		controlType = _trailBoss.getControlPrefs();
+		currentControl = (int)controlType;
 		Debug.Log("Control Type: " + controlType);
 		updateQualityDisplay(quality_settings.features, _trailBoss.getQualityPrefs(quality_settings.features));
 		_volume.text = "VOLUME " + Mathf.Round(volume * 100).ToString();

@@ -71,11 +71,11 @@ public class menuUpgrades : menuTray
 			_btnBuy.SetActiveRecursively(false);
 			_btnEquip.SetActiveRecursively(true);
 			
-			// The currently installed part shows neither Buy nor Equip.
+			// The currently installed part shows the installed mark instead of Buy or Equip.
 			if(currentPart == playersPart)
 			{
 				_btnEquip.SetActiveRecursively(false);
-				_installed.SetActiveRecursively(false);
+				_installed.SetActiveRecursively(true);
 			}
 			else
 			{
@@ -86,6 +86,7 @@ public class menuUpgrades : menuTray
 		{
 			_btnBuy.SetActiveRecursively(true);
 			_btnEquip.SetActiveRecursively(false);
+			_installed.SetActiveRecursively(false);
 		}	
 		_cost.text = parts[currentPart].partCost.ToString();
 		_costHighlight.text = parts[currentPart].partCost.ToString();

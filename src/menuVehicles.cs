@@ -65,11 +65,11 @@ public class menuVehicles : menuTray
 		{
 			_btnBuy.SetActiveRecursively(false);
 			_btnEquip.SetActiveRecursively(true);
-			// The active vehicle shows neither Buy nor Equip.
+			// The active vehicle shows the active mark instead of Buy or Equip.
 			if(currentVehicle == playersVehicle)
 			{
 				_btnEquip.SetActiveRecursively(false);
-				_active.SetActiveRecursively(false);
+				_active.SetActiveRecursively(true);
 			}
 			else
 			{
@@ -80,6 +80,7 @@ public class menuVehicles : menuTray
 		{
 			_btnBuy.SetActiveRecursively(true);
 			_btnEquip.SetActiveRecursively(false);
+			_active.SetActiveRecursively(false);
 		}	
 		_cost.text = vehicles[currentVehicle].vehicleCost.ToString();
 		_costHighlight.text = vehicles[currentVehicle].vehicleCost.ToString();

@@ -33,7 +33,7 @@ public class trailLeader : MonoBehaviour {
 
 		// A true "features" preference means performance mode (the options menu labels it "OFF -
 		// Best Performance"), so draw distance is cut here.
-		if(_trailBoss.getQualityPrefs(quality_settings.features) && _terrain != null){
+		if(_trailBoss.getQualityPrefs(quality_settings.features)){
 			Camera.main.farClipPlane = 400f;
 			if(_terrain != null){
 				_terrain.detailObjectDistance = 0f;

@@ -40,8 +40,11 @@ public class GarageJobTests : GameTest
 		Start();
 		Run("click menuGarage btnVehicles");
 		Assert.Equal("STOCK VEHICLE RATING 3", Text("menuVehicles/vehicleRating"));
-		Run("click menuVehicles btnRight");
+		Assert.True(Shown("menuVehicles/active"));
+		Run("click menuVehicles btnRight", "wait 1");
 		Assert.Equal("Badger", Text("menuVehicles/vehicleName"));
+		Assert.False(Shown("menuVehicles/active"));
+		Assert.Equal(500f, Wheel("RR").brakeTorque);
 		Assert.Equal("1500", Text("menuVehicles/cost"));
 		Assert.Equal("Vehicles/Badger/Paint/Badger_white", Vehicle.Find("Body").GetComponent<Renderer>().material.mainTexture.name);
 		Boss.updateCredits(2000);
@@ -61,7 +64,9 @@ public class GarageJobTests : GameTest
 		Boss.updateCredits(1000);
 		Run("click menuGarage btnUpgrade", "click menuPartsList btnHood");
 		Assert.Equal("Stock Hood", Text("menuUpgrades/partName"));
+		Assert.True(Shown("menuUpgrades/installed"));
 		Run("click menuUpgrades btnRight");
+		Assert.False(Shown("menuUpgrades/installed"));
 		Assert.Equal("VEHICLE RATING +1", Text("menuUpgrades/partRating"));
 		Assert.Equal("250", Text("menuUpgrades/cost"));
 		Assert.True(HasAccessory("Coyote/Accessories/hood_vented"));

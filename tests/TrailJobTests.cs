@@ -119,7 +119,7 @@ public class TrailJobTests : GameTest
 	{
 		StartTrail("tilt");
 		Run("touch gas", "wait 2");
-		Assert.Equal(350f, Wheel("FL").motorTorque);
+		Assert.Equal(0f, Wheel("FL").motorTorque);
 		Assert.Equal(350f, Wheel("RR").motorTorque);
 		Assert.True(Audio("engine").isPlaying);
 		Assert.Equal(0.2f + 2f / 10000f, Audio("engine").pitch, 4);
@@ -138,14 +138,14 @@ public class TrailJobTests : GameTest
 		StartTrail("single");
 		Run("touch controlPad -32 0", "touch gas", "wait 2");
 		Assert.Equal(-22.5f, Wheel("FR").steerAngle, 3);
-		Assert.Equal(350f, Wheel("FR").motorTorque);
+		Assert.Equal(350f, Wheel("RR").motorTorque);
 
 		StartTrail("standard");
 		Run("gamepad on", "axis Horizontal 0.5", "axis Fire3 1", "wait 2");
 		Assert.Equal(22.5f, Wheel("FL").steerAngle, 3);
-		Assert.Equal(350f, Wheel("FL").motorTorque);
+		Assert.Equal(350f, Wheel("RL").motorTorque);
 		Run("axis Fire3 0", "axis Fire2 1", "wait 2");
-		Assert.Equal(-350f, Wheel("FL").motorTorque);
+		Assert.Equal(-350f, Wheel("RL").motorTorque);
 	}
 
 	[Fact]

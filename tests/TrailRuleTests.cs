@@ -141,6 +141,9 @@ public class TrailRuleTests : GameTest
 		Assert.Equal(350f, Wheel("RL").motorTorque);
 		Assert.Equal(0f, Wheel("RR").motorTorque);
 		Assert.Equal(500f, Wheel("RR").brakeTorque);
+		truck.setDriveMode(2);
+		Run("wait 1");
+		Assert.Equal(350f, Wheel("FL").motorTorque);
 		truck.changeWheels(1.3f);
 		truck.changeSuspension(0.25f);
 		Assert.Equal(1.3f, Wheel("RR").radius);
