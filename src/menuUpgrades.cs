@@ -90,7 +90,7 @@ public class menuUpgrades : menuTray
 		}	
 		_cost.text = parts[currentPart].partCost.ToString();
 		_costHighlight.text = parts[currentPart].partCost.ToString();
-		_partName.text = parts[currentPart].partName.ToString();
+		_partName.text = parts[currentPart].partName;
 		_partRating.text = "VEHICLE RATING +"+parts[currentPart].partRating.ToString();
 	}
 	

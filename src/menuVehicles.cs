@@ -84,7 +84,7 @@ public class menuVehicles : menuTray
 		}	
 		_cost.text = vehicles[currentVehicle].vehicleCost.ToString();
 		_costHighlight.text = vehicles[currentVehicle].vehicleCost.ToString();
-		_vehicleName.text = vehicles[currentVehicle].vehicleName.ToString();
+		_vehicleName.text = vehicles[currentVehicle].vehicleName;
 		_vehicleRating.text = "STOCK VEHICLE RATING "+vehicles[currentVehicle].vehicleRating;
 	}
 	

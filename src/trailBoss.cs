@@ -63,22 +63,22 @@ public class trailBoss : MonoBehaviour {
 			playerData = new player_data();
 
 			foreach(XmlNode node in xmlDoc.SelectNodes("//playerData")){
-				playerData.credits = int.Parse(node.Attributes.GetNamedItem("credits").Value.ToString());
-				playerData.currentVehicle = node.Attributes.GetNamedItem("currentVehicle").Value.ToString();
-				playerData.trashCollected = int.Parse(node.Attributes.GetNamedItem("trashCollected").Value.ToString());
-				playerData.totalRecoveries = int.Parse(node.Attributes.GetNamedItem("totalRecoveries").Value.ToString());
+				playerData.credits = int.Parse(node.Attributes.GetNamedItem("credits").Value);
+				playerData.currentVehicle = node.Attributes.GetNamedItem("currentVehicle").Value;
+				playerData.trashCollected = int.Parse(node.Attributes.GetNamedItem("trashCollected").Value);
+				playerData.totalRecoveries = int.Parse(node.Attributes.GetNamedItem("totalRecoveries").Value);
 				
 				// Volume, controls and disableFeatures may be missing from older saves, so they
 				// are read only when present. The other four attributes are required, and
 				// int.Parse throws if one of them is absent.
 				if(node.Attributes["volume"] != null)
-					playerData.volume = float.Parse(node.Attributes.GetNamedItem("volume").Value.ToString());
+					playerData.volume = float.Parse(node.Attributes.GetNamedItem("volume").Value);
 
 				if(node.Attributes["controls"] != null)
-					playerData.control = (control_type)System.Enum.Parse(typeof(control_type), node.Attributes.GetNamedItem("controls").Value.ToString());
+					playerData.control = (control_type)System.Enum.Parse(typeof(control_type), node.Attributes.GetNamedItem("controls").Value);
 
 				if(node.Attributes["disableFeatures"] != null)
-					playerData.disableFeatures = bool.Parse(node.Attributes.GetNamedItem("disableFeatures").Value.ToString());
+					playerData.disableFeatures = bool.Parse(node.Attributes.GetNamedItem("disableFeatures").Value);
 			}
 		}else{
 			playerData.credits = 0;
@@ -101,7 +101,7 @@ public class trailBoss : MonoBehaviour {
 				// Passing false stops a trophy popup when restored achievements are replayed at
 				// load. Only titles that appear in the catalogue unlock, and only when the stored
 				// value reaches the threshold.
-				checkAchievementByName(node.Attributes["type"].Value.ToString(), float.Parse(node.Attributes["value"].Value.ToString()), false);
+				checkAchievementByName(node.Attributes["type"].Value, float.Parse(node.Attributes["value"].Value), false);
 			}
 		}
 		
@@ -111,19 +111,19 @@ public class trailBoss : MonoBehaviour {
 			xmlDoc.LoadXml(PlayerPrefs.GetString("playerTrails"));
 			
 			foreach(XmlNode node in xmlDoc.SelectNodes("//trailGroup")){
-				string groupName = node.Attributes.GetNamedItem("name").Value.ToString();
+				string groupName = node.Attributes.GetNamedItem("name").Value;
 				
 				XmlDocument trailDoc = new XmlDocument();
 				// Each group's inner XML is parsed as its own document. This works here because
 				// saveTrails wraps all the routes in a single trails element.
-				trailDoc.LoadXml(node.InnerXml.ToString());
+				trailDoc.LoadXml(node.InnerXml);
 				
 				int i=0;
 				foreach(XmlNode trail in trailDoc.SelectNodes("//trailRoute")){
-					string trailName = trail.Attributes.GetNamedItem("name").Value.ToString();
-					int tCollected = int.Parse(trail.Attributes.GetNamedItem("trashCollected").Value.ToString());
-					float pTime = float.Parse(trail.Attributes.GetNamedItem("playerTime").Value.ToString());
-					int pStars = int.Parse(trail.Attributes.GetNamedItem("playerStars").Value.ToString());
+					string trailName = trail.Attributes.GetNamedItem("name").Value;
+					int tCollected = int.Parse(trail.Attributes.GetNamedItem("trashCollected").Value);
+					float pTime = float.Parse(trail.Attributes.GetNamedItem("playerTime").Value);
+					int pStars = int.Parse(trail.Attributes.GetNamedItem("playerStars").Value);
 					setTrailData(groupName, trailName, tCollected, pTime, pStars);
 					i++;
 				}					
@@ -136,17 +136,17 @@ public class trailBoss : MonoBehaviour {
 			xmlDoc.LoadXml(PlayerPrefs.GetString("playerVehicles"));
 			
 			foreach(XmlNode node in xmlDoc.SelectNodes("//vehicle")){
-				string vehicleName = node.Attributes.GetNamedItem("name").Value.ToString();
+				string vehicleName = node.Attributes.GetNamedItem("name").Value;
 				
 				XmlDocument partDoc = new XmlDocument();
 				// The parts list is parsed the same way, and relies on the single parts wrapper
 				// written by saveVehicles.
-				partDoc.LoadXml(node.InnerXml.ToString());
+				partDoc.LoadXml(node.InnerXml);
 				
 				int i=0;
 				foreach(XmlNode part in partDoc.SelectNodes("//part")){
-					string partName = part.Attributes.GetNamedItem("name").Value.ToString();
-					bool installed = bool.Parse(part.Attributes.GetNamedItem("installed").Value.ToString());
+					string partName = part.Attributes.GetNamedItem("name").Value;
+					bool installed = bool.Parse(part.Attributes.GetNamedItem("installed").Value);
 					setVehicleData(vehicleName, partName, installed);
 					i++;
 				}					
@@ -219,10 +219,10 @@ public class trailBoss : MonoBehaviour {
 		int i=0;
 		foreach(XmlNode node in xmlDoc.SelectNodes("//achievement")){
 			achievements[i] = new achievement_list();
-			achievements[i].achievementTitle = node.Attributes.GetNamedItem("name").Value.ToString();
-			achievements[i].achievementDescription = node.InnerText.ToString();
-			achievements[i].achievementType = node.Attributes.GetNamedItem("type").Value.ToString();
-			achievements[i].achievementIcon = node.Attributes.GetNamedItem("icon").Value.ToString();
+			achievements[i].achievementTitle = node.Attributes.GetNamedItem("name").Value;
+			achievements[i].achievementDescription = node.InnerText;
+			achievements[i].achievementType = node.Attributes.GetNamedItem("type").Value;
+			achievements[i].achievementIcon = node.Attributes.GetNamedItem("icon").Value;
 			achievements[i].achievementValue = float.Parse(node.Attributes.GetNamedItem("value").Value);
 			i++;
 		}
@@ -352,34 +352,34 @@ public class trailBoss : MonoBehaviour {
 		int i=0;
 		foreach(XmlNode node in xmlDoc.SelectNodes("//trailGroup")){
 			trails[i] = new trail_group();
-			trails[i].trailGroupName = node.Attributes.GetNamedItem("name").Value.ToString();
-			trails[i].trailGroupDescription = node.Attributes.GetNamedItem("description").Value.ToString();
-			trails[i].trailUnlocked = bool.Parse(node.Attributes.GetNamedItem("unlocked").Value.ToString());
-			trails[i].trailRating = int.Parse(node.Attributes.GetNamedItem("trailRating").Value.ToString());
-			trails[i].starsRequired = int.Parse(node.Attributes.GetNamedItem("starsRequired").Value.ToString());
+			trails[i].trailGroupName = node.Attributes.GetNamedItem("name").Value;
+			trails[i].trailGroupDescription = node.Attributes.GetNamedItem("description").Value;
+			trails[i].trailUnlocked = bool.Parse(node.Attributes.GetNamedItem("unlocked").Value);
+			trails[i].trailRating = int.Parse(node.Attributes.GetNamedItem("trailRating").Value);
+			trails[i].starsRequired = int.Parse(node.Attributes.GetNamedItem("starsRequired").Value);
 
 			XmlDocument smallDoc = new XmlDocument();
-			smallDoc.LoadXml(node.InnerXml.ToString());
+			smallDoc.LoadXml(node.InnerXml);
 			XmlNodeList smallList = smallDoc.GetElementsByTagName("trailRoute");
 			trails[i].trailRoutes = new trail_route[smallList.Count];
 
 			int j=0;
 			foreach(XmlNode smallNode in smallDoc.SelectNodes("//trailRoute")){
 				trails[i].trailRoutes[j] = new trail_route();
-				trails[i].trailRoutes[j].trailName = smallNode.Attributes.GetNamedItem("name").Value.ToString();
-				trails[i].trailRoutes[j].trailDescription = smallNode.InnerText.ToString();
-				trails[i].trailRoutes[j].trashCollected = int.Parse(smallNode.Attributes.GetNamedItem("trashCollected").Value.ToString());
+				trails[i].trailRoutes[j].trailName = smallNode.Attributes.GetNamedItem("name").Value;
+				trails[i].trailRoutes[j].trailDescription = smallNode.InnerText;
+				trails[i].trailRoutes[j].trashCollected = int.Parse(smallNode.Attributes.GetNamedItem("trashCollected").Value);
 				
 				// Slots 0 to 4 hold the bronze to platinum target times in that order.
 				trails[i].trailRoutes[j].targetTimes = new float[5];
-				trails[i].trailRoutes[j].targetTimes[0] = float.Parse(smallNode.Attributes.GetNamedItem("bronze").Value.ToString());
-				trails[i].trailRoutes[j].targetTimes[1] = float.Parse(smallNode.Attributes.GetNamedItem("silver").Value.ToString());
-				trails[i].trailRoutes[j].targetTimes[2] = float.Parse(smallNode.Attributes.GetNamedItem("gold").Value.ToString());
-				trails[i].trailRoutes[j].targetTimes[3] = float.Parse(smallNode.Attributes.GetNamedItem("diamond").Value.ToString());
-				trails[i].trailRoutes[j].targetTimes[4] = float.Parse(smallNode.Attributes.GetNamedItem("platinum").Value.ToString());
+				trails[i].trailRoutes[j].targetTimes[0] = float.Parse(smallNode.Attributes.GetNamedItem("bronze").Value);
+				trails[i].trailRoutes[j].targetTimes[1] = float.Parse(smallNode.Attributes.GetNamedItem("silver").Value);
+				trails[i].trailRoutes[j].targetTimes[2] = float.Parse(smallNode.Attributes.GetNamedItem("gold").Value);
+				trails[i].trailRoutes[j].targetTimes[3] = float.Parse(smallNode.Attributes.GetNamedItem("diamond").Value);
+				trails[i].trailRoutes[j].targetTimes[4] = float.Parse(smallNode.Attributes.GetNamedItem("platinum").Value);
 
-				trails[i].trailRoutes[j].playerTime = float.Parse(smallNode.Attributes.GetNamedItem("playerTime").Value.ToString());
-				trails[i].trailRoutes[j].playerStars = int.Parse(smallNode.Attributes.GetNamedItem("playerStars").Value.ToString());
+				trails[i].trailRoutes[j].playerTime = float.Parse(smallNode.Attributes.GetNamedItem("playerTime").Value);
+				trails[i].trailRoutes[j].playerStars = int.Parse(smallNode.Attributes.GetNamedItem("playerStars").Value);
 				j++;
 			}
 			i++;
@@ -449,31 +449,31 @@ public class trailBoss : MonoBehaviour {
 		int i=0;
 		foreach(XmlNode node in xmlDoc.SelectNodes("//vehicle")){
 			vehicles[i] = new vehicle_list();
-			vehicles[i].vehicleName = node.Attributes.GetNamedItem("name").Value.ToString();
-			vehicles[i].vehicleDescription = node.Attributes.GetNamedItem("description").Value.ToString();
-			vehicles[i].vehicleModelID = node.Attributes.GetNamedItem("modelID").Value.ToString();
-			vehicles[i].vehiclePreview = node.Attributes.GetNamedItem("preview").Value.ToString();
-			vehicles[i].vehicleCost = int.Parse(node.Attributes.GetNamedItem("cost").Value.ToString());
-			vehicles[i].vehicleRating = int.Parse(node.Attributes.GetNamedItem("trailRating").Value.ToString());
-			vehicles[i].vehiclePurchased = bool.Parse(node.Attributes.GetNamedItem("purchased").Value.ToString());
+			vehicles[i].vehicleName = node.Attributes.GetNamedItem("name").Value;
+			vehicles[i].vehicleDescription = node.Attributes.GetNamedItem("description").Value;
+			vehicles[i].vehicleModelID = node.Attributes.GetNamedItem("modelID").Value;
+			vehicles[i].vehiclePreview = node.Attributes.GetNamedItem("preview").Value;
+			vehicles[i].vehicleCost = int.Parse(node.Attributes.GetNamedItem("cost").Value);
+			vehicles[i].vehicleRating = int.Parse(node.Attributes.GetNamedItem("trailRating").Value);
+			vehicles[i].vehiclePurchased = bool.Parse(node.Attributes.GetNamedItem("purchased").Value);
 
 			XmlDocument smallDoc = new XmlDocument();
-			smallDoc.LoadXml(node.InnerXml.ToString());
+			smallDoc.LoadXml(node.InnerXml);
 			XmlNodeList smallList = smallDoc.GetElementsByTagName("part");
 			vehicles[i].parts = new part_list[smallList.Count];
 
 			int j=0;
 			foreach(XmlNode smallNode in smallDoc.SelectNodes("//part")){
 				vehicles[i].parts[j] = new part_list();
-				vehicles[i].parts[j].partName = smallNode.Attributes.GetNamedItem("name").Value.ToString();
-				vehicles[i].parts[j].partDescription = smallNode.InnerText.ToString();
-				vehicles[i].parts[j].partModelID = smallNode.Attributes.GetNamedItem("modelID").Value.ToString();
-				vehicles[i].parts[j].partPreview = smallNode.Attributes.GetNamedItem("preview").Value.ToString();
-				vehicles[i].parts[j].partType = smallNode.Attributes.GetNamedItem("type").Value.ToString();
-				vehicles[i].parts[j].partCost = int.Parse(smallNode.Attributes.GetNamedItem("cost").Value.ToString());
-				vehicles[i].parts[j].partRating = int.Parse(smallNode.Attributes.GetNamedItem("trailRating").Value.ToString());
-				vehicles[i].parts[j].partPurchased = bool.Parse(smallNode.Attributes.GetNamedItem("purchased").Value.ToString());
-				vehicles[i].parts[j].partInstalled = bool.Parse(smallNode.Attributes.GetNamedItem("installed").Value.ToString());
+				vehicles[i].parts[j].partName = smallNode.Attributes.GetNamedItem("name").Value;
+				vehicles[i].parts[j].partDescription = smallNode.InnerText;
+				vehicles[i].parts[j].partModelID = smallNode.Attributes.GetNamedItem("modelID").Value;
+				vehicles[i].parts[j].partPreview = smallNode.Attributes.GetNamedItem("preview").Value;
+				vehicles[i].parts[j].partType = smallNode.Attributes.GetNamedItem("type").Value;
+				vehicles[i].parts[j].partCost = int.Parse(smallNode.Attributes.GetNamedItem("cost").Value);
+				vehicles[i].parts[j].partRating = int.Parse(smallNode.Attributes.GetNamedItem("trailRating").Value);
+				vehicles[i].parts[j].partPurchased = bool.Parse(smallNode.Attributes.GetNamedItem("purchased").Value);
+				vehicles[i].parts[j].partInstalled = bool.Parse(smallNode.Attributes.GetNamedItem("installed").Value);
 				j++;
 			}
 			i++;
