@@ -289,24 +289,13 @@ public class Vehicle : MonoBehaviour {
 
 	//*** Gets the position of the cetner between 2 points (used for traction bar links)
 	private Vector3 getCenterPosition(Vector3 location1, Vector3 location2) {
-		Vector3 pos = (location1 / 2) + (location2 / 2);
-		return pos;
+		return (location1 / 2) + (location2 / 2);
 	}
 
 	//*** Gets the distance of the link in order to determine proper orientation to use
 	private float getTracBar_Scale(Vector3 link01, Vector3 link02) {
-		float distance = Vector3.Distance(link01, link02);
-		float scale;
-		
-		// The scale worked out here is not used; the mount distance itself is returned, so a 2.5
-		// unit gap sets the bar's z scale to 2.5.
-		if (distance > 1f){
-			scale = (distance - 1f) / 1f;
-		}else{
-			scale = (1f - distance) / 1f;
-		}
-
-		return distance;
+		// The mount distance itself is the bar's z scale, so a 2.5 unit gap sets it to 2.5.
+		return Vector3.Distance(link01, link02);
 	}
 
 	//*** Positions the wheels in the model

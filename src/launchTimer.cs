@@ -21,7 +21,7 @@ public class launchTimer : MonoBehaviour {
 
 	void Start ()
     {
-        countdown_tex.guiTexture.texture = countdownTextures[currentCountdown];
+        countdown_tex.texture = countdownTextures[currentCountdown];
         _sfx.playSFX("start");
         // First step changes one countdownDelay (1 second) after Start.
         countdownDelayLength = Time.time + countdownDelay;
@@ -39,7 +39,7 @@ public class launchTimer : MonoBehaviour {
             // after it destroys this object.
             if(currentCountdown < countdownTextures.Length)
             {
-                countdown_tex.guiTexture.texture = countdownTextures[currentCountdown];
+                countdown_tex.texture = countdownTextures[currentCountdown];
                 // Every texture but the last plays the countdown beep.
                 if(currentCountdown < countdownTextures.Length-1)
                 {

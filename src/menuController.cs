@@ -26,7 +26,7 @@ public class menuController : MonoBehaviour {
 				_sfx.playSFX("btn01");
 				// The collider's name is passed as the button ID, so button object names must
 				// match the trays' switch labels.
-				_menus[index].GetComponent<menuTray>().handleNavigation(hit.collider.name);
+				_menus[index].handleNavigation(hit.collider.name);
 			}
 		}
 	}

@@ -248,7 +248,7 @@ public class menuOptions : menuTray {
 			case quality_settings.features:
 				// The indicator is shown only while the flag is false, meaning quality features
 				// are on.
-				_quality.SetActive(setting ? false : true);
+				_quality.SetActive(!setting);
 				if(setting){
 					_qualityDescription.text = "OFF - Best Performance";
 				}

@@ -131,9 +131,7 @@ public class menuTrailPass : menuTray
 	
 	private string getTrailName()
 	{
-		string trail = _trailBoss.getTrailGroup();
 		// Removes spaces only; "Big Rock" becomes "BigRock".
-		trail = Regex.Replace(trail,@" ",string.Empty);
-		return trail;	
+		return Regex.Replace(_trailBoss.getTrailGroup(),@" ",string.Empty);
 	}
 }

@@ -118,14 +118,12 @@ public class trailBoss : MonoBehaviour {
 				// saveTrails wraps all the routes in a single trails element.
 				trailDoc.LoadXml(node.InnerXml);
 				
-				int i=0;
 				foreach(XmlNode trail in trailDoc.SelectNodes("//trailRoute")){
 					string trailName = trail.Attributes.GetNamedItem("name").Value;
 					int tCollected = int.Parse(trail.Attributes.GetNamedItem("trashCollected").Value);
 					float pTime = float.Parse(trail.Attributes.GetNamedItem("playerTime").Value);
 					int pStars = int.Parse(trail.Attributes.GetNamedItem("playerStars").Value);
 					setTrailData(groupName, trailName, tCollected, pTime, pStars);
-					i++;
 				}					
 			}
 		}
@@ -143,12 +141,10 @@ public class trailBoss : MonoBehaviour {
 				// written by saveVehicles.
 				partDoc.LoadXml(node.InnerXml);
 				
-				int i=0;
 				foreach(XmlNode part in partDoc.SelectNodes("//part")){
 					string partName = part.Attributes.GetNamedItem("name").Value;
 					bool installed = bool.Parse(part.Attributes.GetNamedItem("installed").Value);
 					setVehicleData(vehicleName, partName, installed);
-					i++;
 				}					
 			}
 		}
