@@ -59,14 +59,14 @@ public class menuLevelSelect : menuTray {
 		GameObject.Find("trailSystem").GetComponent<trailSystem>().nextSystem();
 	}
 
-	public void setTrailInfo(string trailName){
-		_trailID.text = trailName;
-		_trailIDHighlight.text = trailName;
+	public void setTrailInfo(string trailGroupName){
+		_trailID.text = trailGroupName;
+		_trailIDHighlight.text = trailGroupName;
 		_starsRequired.text = "UNLOCKS AT " + _trailBoss.getRequiredStars() + " STARS";
 		_starsAcquired.text = "x" + _trailBoss.getTotalStars();
 		_ratingRequired.text = "TRAIL RATING " + _trailBoss.getTrailRating();	
-		// Preview textures must live at "TrailEnvironments/<trailName>_preview"; a missing one
+		// Preview textures must live at "TrailEnvironments/<trailGroupName>_preview"; a missing one
 		// leaves the preview with no texture.
-		_preview.renderer.material.mainTexture = Resources.Load("TrailEnvironments/" + trailName + "_preview") as Texture2D;
+		_preview.renderer.material.mainTexture = Resources.Load("TrailEnvironments/" + trailGroupName + "_preview") as Texture2D;
 	}
 }

@@ -23,7 +23,7 @@ public class menuOptions : menuTray {
 	/// A second latch for the vertical axis, so horizontal button moves and vertical control
 	/// cycling debounce independently.
 	/// </summary>
-	private bool isDown2 = false;
+	private bool isVerticalDown = false;
 
 	#region Menu Navigation
 
@@ -134,8 +134,8 @@ public class menuOptions : menuTray {
 		else if(Input.GetAxisRaw("Horizontal") == 0 && isDown){
 			isDown = false;
 		} 
-		else if(Input.GetAxisRaw("Vertical") == -1 && !isDown2){
-			isDown2 = true;
+		else if(Input.GetAxisRaw("Vertical") == -1 && !isVerticalDown){
+			isVerticalDown = true;
 			// Down steps forward through the three schemes and wraps from 2 to 0; up steps back
 			// and wraps from 0 to 2.
 			currentControl++;
@@ -154,8 +154,8 @@ public class menuOptions : menuTray {
 					break;
 			}
 		}
-		else if(Input.GetAxisRaw("Vertical") == 1 && !isDown2){
-			isDown2 = true;
+		else if(Input.GetAxisRaw("Vertical") == 1 && !isVerticalDown){
+			isVerticalDown = true;
 			currentControl--;
 			if(currentControl < 0){
 				currentControl = 2;
@@ -172,8 +172,8 @@ public class menuOptions : menuTray {
 					break;
 			}
 		}
-		else if(Input.GetAxisRaw("Vertical") == 0 && isDown2){
-			isDown2 = false;
+		else if(Input.GetAxisRaw("Vertical") == 0 && isVerticalDown){
+			isVerticalDown = false;
 		} 
 	}
 

@@ -9,7 +9,7 @@ public class menuPartsList : menuTray {
 	/// Latch for the vertical axis, kept apart from the inherited isDown so a held diagonal fires
 	/// one horizontal and one vertical step instead of repeating every frame.
 	/// </summary>
-	private bool isDown2 = false;
+	private bool isVerticalDown = false;
 	
 	public menuPartsList() {
 	
@@ -119,8 +119,8 @@ public class menuPartsList : menuTray {
 		else if (Input.GetAxisRaw("Horizontal") == 0f && isDown) { // User stopped moving
 			isDown = false;
 		}
-		else if (Input.GetAxisRaw("Vertical") == 1f && isDown2 == false) { // If user moves up
-			isDown2 = true;
+		else if (Input.GetAxisRaw("Vertical") == 1f && isVerticalDown == false) { // If user moves up
+			isVerticalDown = true;
 			// Up and down both swap rows with the same plus or minus 6, because a two-row grid has
 			// only one other row to move to.
 			if (currentButton > 5) {
@@ -130,8 +130,8 @@ public class menuPartsList : menuTray {
 			}
 			setButtonHighlight();
 		}
-		else if (Input.GetAxisRaw("Vertical") == -1f && isDown2 == false) { // If user moves down
-			isDown2 = true;
+		else if (Input.GetAxisRaw("Vertical") == -1f && isVerticalDown == false) { // If user moves down
+			isVerticalDown = true;
 			if (currentButton > 5) {
 				currentButton -= 6;
 			} else {
@@ -139,8 +139,8 @@ public class menuPartsList : menuTray {
 			}
 			setButtonHighlight();
 		}
-		else if (Input.GetAxisRaw("Vertical") == 0f && isDown2) { // User stopped moving
-			isDown2 = false;
+		else if (Input.GetAxisRaw("Vertical") == 0f && isVerticalDown) { // User stopped moving
+			isVerticalDown = false;
 		}
 	}
 	

@@ -10,7 +10,7 @@ public class menuSupportIcon : menuTray {
 		// Every button ID opens the support menu, since this icon has only one action.
 		switch(buttonID) {
 			default:
-				btnShowOptions();
+				btnShowSupport();
 				break;
 		}
 	}
@@ -21,11 +21,11 @@ public class menuSupportIcon : menuTray {
 			// Skipped while the support menu is open, so the same Fire3 press is not handled
 			// twice.
 			if (!GameObject.Find("menuSupport"))
-				btnShowOptions();
+				btnShowSupport();
 		}
 	}
 	
-	public void btnShowOptions() {
+	public void btnShowSupport() {
 		deactivateMenu();
 		// Hides the garage parts and every garage menu so that only the support menu stays on
 		// screen.

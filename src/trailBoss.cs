@@ -619,19 +619,19 @@ public class trailBoss : MonoBehaviour {
 		return trails[trailGroupID];
 	}
 
-	public trail_route getTrailInfo(string trailGroupID, int trailID){
-		int tGroupIndex = findTrailGroup(trailGroupID);
+	public trail_route getTrailInfo(string trailGroupName, int trailID){
+		int tGroupIndex = findTrailGroup(trailGroupName);
 		Debug.Log("Find Trail Info: " + selectedTrailGroup + "   " + selectedTrailID);
 		return trails[tGroupIndex].trailRoutes[trailID];
 	}
 
-	public int findTrailGroup(string trailName){
+	public int findTrailGroup(string trailGroupName){
 		// If no group matches, index 0 is returned, so an unknown name quietly resolves to the
 		// first group.
 		int groupIndex = 0;				
 		for(int i=0; i<trails.Length; i++){
-			Debug.Log("Find Trail Group: " + trailName + "   " + trails[i].trailGroupName);
-			if(trailName == trails[i].trailGroupName){
+			Debug.Log("Find Trail Group: " + trailGroupName + "   " + trails[i].trailGroupName);
+			if(trailGroupName == trails[i].trailGroupName){
 				groupIndex = i;
 				i = trails.Length;
 			}
