@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J1 to J10: the garage and its menus, each through the example's own scenes and commands.
+// The garage and its menus, each through the example's own scenes and commands.
 public class GarageJobTests : GameTest
 {
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J11 to J23: trail select, the trail run and what it saves, each through the example's scenes
+// Trail select, the trail run and what it saves, each through the example's scenes
 // and commands.
 public class TrailJobTests : GameTest
 {
